@@ -776,24 +776,22 @@ namespace GpsTest
 					//	вычисление инфы о ближайших видимых точках
 					if  ((position.LongitudeValid || position.LatitudeValid) && PA.Count > 0)
 					{
-						// i2, i3, R2 and R3 start at 0, so any row never filled by a shift shows
-						// PA[0] at "0 м.". This is always the case with one or two stored points.
+						// i2 and i3 stay -1 while fewer than two or three points are stored; such a
+						// row keeps "Отсутствует".
 						i1 =0;
-						i2 = 0;
-						i3 = 0;
+						i2 = -1;
+						i3 = -1;
 						double Rmin = 0;
-						double R2 = 0;
-						double R3 = 0;
+						double R2 = double.MaxValue;
+						double R3 = double.MaxValue;
 						NavitelSpeedCamPoint point4 = new NavitelSpeedCamPoint();
 						point4.Latitude = position.Latitude;
 						point4.Longtitude = position.Longitude;
 						NavitelSpeedCamPoint point5 = new NavitelSpeedCamPoint();
 						point5 = (NavitelSpeedCamPoint)PA[0];
 						Rmin = point4.DistanceInMetres(point5);
-						// Only a point closer than the current nearest changes the ranking. It
-						// becomes row 1, the old row 1 moves to row 2, and row 2 moves to row 3. A
-						// point that is farther than row 1 but nearer than row 2 is not ranked.
-						// The loop starts at 1 because PA[0] already seeded Rmin.
+						// A point closer than a row takes that row, and the rows below it move
+						// down by one. The loop starts at 1 because PA[0] already seeded Rmin.
 						for(int i = 1; i <= PA.Count - 1; i++)
 						{
 							NavitelSpeedCamPoint point6 = new NavitelSpeedCamPoint();
@@ -808,11 +806,21 @@ namespace GpsTest
 								i1 = i;
 								Rmin = Rast;
 							}
+							else if (R2 > Rast)
+							{
+								i3 = i2;
+								R3 = R2;
+								i2 = i;
+								R2 = Rast;
+							}
+							else if (R3 > Rast)
+							{
+								i3 = i;
+								R3 = Rast;
+							}
 						}
 
 						NavitelSpeedCamPoint point7 = (NavitelSpeedCamPoint)PA[i1];
-						NavitelSpeedCamPoint point8 = (NavitelSpeedCamPoint)PA[i2];
-						NavitelSpeedCamPoint point9 = (NavitelSpeedCamPoint)PA[i3];
 						pbType1.Image = ilType.Images[point7.IndexOfType];
 						pbSpeed1.Image = ilSpeed.Images[point7.IndexOfSpeed];
 						pbDir1.Image = ilDir.Images[point7.IndexOfDir];
@@ -820,17 +828,35 @@ namespace GpsTest
 						Rmin = (int)Rmin;
 						l1.Text = Rmin.ToString() + " м.";
 
-						pbType2.Image = ilType.Images[point8.IndexOfType];
-						pbSpeed2.Image = ilSpeed.Images[point8.IndexOfSpeed];
-						pbDir2.Image = ilDir.Images[point8.IndexOfDir];
-						R2 = (int)R2;
-						l2.Text = R2.ToString() + " м.";
+						if (i2 >= 0)
+						{
+							NavitelSpeedCamPoint point8 = (NavitelSpeedCamPoint)PA[i2];
+							pbType2.Image = ilType.Images[point8.IndexOfType];
+							pbSpeed2.Image = ilSpeed.Images[point8.IndexOfSpeed];
+							pbDir2.Image = ilDir.Images[point8.IndexOfDir];
+							R2 = (int)R2;
+							l2.Text = R2.ToString() + " м.";
+						}
+						else
+						{
+							pbType2.Image = pbSpeed2.Image = pbDir2.Image = null;
+							l2.Text = "Отсутствует";
+						}
 
-						pbType3.Image = ilType.Images[point9.IndexOfType];
-						pbSpeed3.Image = ilSpeed.Images[point9.IndexOfSpeed];
-						pbDir3.Image = ilDir.Images[point9.IndexOfDir];
-						R3 = (int)R3;
-						l3.Text = R3.ToString() + " м.";
+						if (i3 >= 0)
+						{
+							NavitelSpeedCamPoint point9 = (NavitelSpeedCamPoint)PA[i3];
+							pbType3.Image = ilType.Images[point9.IndexOfType];
+							pbSpeed3.Image = ilSpeed.Images[point9.IndexOfSpeed];
+							pbDir3.Image = ilDir.Images[point9.IndexOfDir];
+							R3 = (int)R3;
+							l3.Text = R3.ToString() + " м.";
+						}
+						else
+						{
+							pbType3.Image = pbSpeed3.Image = pbDir3.Image = null;
+							l3.Text = "Отсутствует";
+						}
 					}
                 }
                 
@@ -1062,6 +1088,10 @@ namespace GpsTest
 		private void pan2_Click(object sender, System.EventArgs e)
 		{
 			// Same as pan1_Click, for the second nearest row.
+			if (i2 < 0)
+			{
+				return;
+			}
 			t_p = i2;
 			point = (NavitelSpeedCamPoint)PA[t_p];
 			point.Latitude = position.Latitude;
@@ -1078,6 +1108,10 @@ namespace GpsTest
 		// point3
 		private void panel1_Click(object sender, System.EventArgs e)
 		{
+			if (i3 < 0)
+			{
+				return;
+			}
 			t_p = i3;
 			point = (NavitelSpeedCamPoint)PA[t_p];
             point.Latitude = position.Latitude;
