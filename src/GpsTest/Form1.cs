@@ -904,11 +904,17 @@ namespace GpsTest
         }
 
 		/// <summary>
-		/// Takes the current fix. Type, speed and direction keep the last values used, so repeated
-		/// cameras of one kind need no changes.
+		/// Starts a new point at the current fix. Type, speed and direction keep the last values
+		/// used, so repeated cameras of one kind need no changes.
 		/// </summary>
 		private void button1_Click(object sender, System.EventArgs e)
 		{
+			NavitelSpeedCamPoint last = point;
+			point = new NavitelSpeedCamPoint();
+			point.Type = last.Type;
+			point.Speed = last.Speed;
+			point.Direction = last.Direction;
+			t_p = -1;
 			point.Latitude = position.Latitude;
 			point.Longtitude = position.Longitude;
 			point.Heading = position.Heading;
@@ -978,8 +984,14 @@ namespace GpsTest
 			{
 				point.Heading = point.Heading - 180;
 			}
-			PA.Add(point);	
-			t_p = PA.Count;
+			if (t_p < 0)
+			{
+				PA.Add(point);
+			}
+			else
+			{
+				PA[t_p] = point;
+			}
 			save_points();
 		}
 
@@ -1093,7 +1105,7 @@ namespace GpsTest
 				return;
 			}
 			t_p = i2;
-			point = (NavitelSpeedCamPoint)PA[t_p];
+			point = new NavitelSpeedCamPoint(((NavitelSpeedCamPoint)PA[t_p]).PointToString);
 			point.Latitude = position.Latitude;
 			point.Longtitude = position.Longitude;
 			point.Heading = position.Heading;
@@ -1113,7 +1125,7 @@ namespace GpsTest
 				return;
 			}
 			t_p = i3;
-			point = (NavitelSpeedCamPoint)PA[t_p];
+			point = new NavitelSpeedCamPoint(((NavitelSpeedCamPoint)PA[t_p]).PointToString);
             point.Latitude = position.Latitude;
             point.Longtitude = position.Longitude;
 			point.Heading = position.Heading;
@@ -1128,11 +1140,11 @@ namespace GpsTest
 		//point1
 		private void pan1_Click(object sender, System.EventArgs e)
 		{
-			// t_p records which PA entry is being edited so Delete removes that entry. The point
-			// is the list's own object, so its position and heading are replaced in place by the
-			// current GPS fix before any commit.
+			// t_p records which PA entry is being edited so Commit replaces and Delete removes that
+			// entry. The editor works on a copy of it that takes the current GPS fix, so Cancel
+			// leaves the stored entry as it was.
 			t_p = i1;
-			point = (NavitelSpeedCamPoint)PA[t_p];
+			point = new NavitelSpeedCamPoint(((NavitelSpeedCamPoint)PA[t_p]).PointToString);
 			point.Latitude = position.Latitude;
 			point.Longtitude = position.Longitude;
 			point.Heading = position.Heading;
@@ -1193,9 +1205,12 @@ namespace GpsTest
 
 		private void bDelete_Click(object sender, System.EventArgs e)
 		{
-			// t_p is the PA index set when a row was opened; RemoveAt shifts every later point
-			// down by one.
-			PA.RemoveAt(t_p);
+			// t_p is the PA index set when a row was opened, or -1 for a new point, which removes
+			// nothing; RemoveAt shifts every later point down by one.
+			if (t_p >= 0)
+			{
+				PA.RemoveAt(t_p);
+			}
 			save_points();
 		}
 		
