@@ -582,54 +582,7 @@ namespace GpsTest
 			//Get AppPath
 			
 			AppPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName.ToString());
-			// Cfg.cfg holds eight lines in this order: config path, local camera file, navigator
-			// camera file, type index, speed index, direction index, region, GPS driver. A ninth
-			// line overflows sr_mass. Fewer than six lines leaves nulls that Int32.Parse rejects.
-			if (File.Exists(AppPath + "\\Cfg.cfg"))
-
-			{
-				// Code page 1251 is the Windows Cyrillic encoding.
-				StreamReader sr = new StreamReader(AppPath + "\\Cfg.cfg", Encoding.GetEncoding(1251));
-				string sr_str;
-				string[] sr_mass = new string[8];
-				int c = 0;
-				while ((sr_str = sr.ReadLine()) != null)
-				{
-					sr_mass[c] = sr_str;
-					c++;
-				}
-				sr.Close();
-				cfg_path = sr_mass[0];
-				this_speedcam = sr_mass[1];
-				SC_Navitel = sr_mass[2];
-				point.IndexOfType = Int32.Parse(sr_mass[3]);
-				point.IndexOfSpeed = Int32.Parse(sr_mass[4]);
-				point.IndexOfDir = Int32.Parse(sr_mass[5]);
-				region = sr_mass[6];
-				GPS_Driver = sr_mass[7];
-			}
-			else
-			{
-				
-				StreamWriter sw = new StreamWriter(AppPath + "\\Cfg.cfg");
-				cfg_path = AppPath + "\\Cfg.cfg";
-				sw.WriteLine(cfg_path);
-				this_speedcam = AppPath + "\\SpeedCam.txt";
-				sw.WriteLine(this_speedcam);
-				SC_Navitel = "\\Program Files\\Navitel\\SpeedCam.txt";
-				sw.WriteLine(SC_Navitel);
-				sw.WriteLine(5);
-				point.IndexOfType = 5;
-				sw.WriteLine(3);
-				point.IndexOfSpeed = 3;
-				sw.WriteLine(1);
-				point.IndexOfDir = 1;
-                sw.WriteLine(25);
-				region = "25";
-				sw.WriteLine("API");
-				GPS_Driver = "API";
-				sw.Close();
-			}
+			load_config();
 
 			// Creates an empty camera file so later reads and the navigator copy find it.
 			if (!File.Exists(this_speedcam))
@@ -1046,11 +999,68 @@ namespace GpsTest
 			sw.Close();
 		}
 
+		/// <summary>
+		/// Reads Cfg.cfg, or writes it with the defaults when it is missing. Form1_Load calls it,
+		/// and the Options menu after the dialog, so the main form uses the saved settings.
+		/// </summary>
+		private void load_config()
+		{
+			// Cfg.cfg holds eight lines in this order: config path, local camera file, navigator
+			// camera file, type index, speed index, direction index, region, GPS driver. A ninth
+			// line overflows sr_mass. Fewer than six lines leaves nulls that Int32.Parse rejects.
+			if (File.Exists(AppPath + "\\Cfg.cfg"))
+
+			{
+				// Code page 1251 is the Windows Cyrillic encoding.
+				StreamReader sr = new StreamReader(AppPath + "\\Cfg.cfg", Encoding.GetEncoding(1251));
+				string sr_str;
+				string[] sr_mass = new string[8];
+				int c = 0;
+				while ((sr_str = sr.ReadLine()) != null)
+				{
+					sr_mass[c] = sr_str;
+					c++;
+				}
+				sr.Close();
+				cfg_path = sr_mass[0];
+				this_speedcam = sr_mass[1];
+				SC_Navitel = sr_mass[2];
+				point.IndexOfType = Int32.Parse(sr_mass[3]);
+				point.IndexOfSpeed = Int32.Parse(sr_mass[4]);
+				point.IndexOfDir = Int32.Parse(sr_mass[5]);
+				region = sr_mass[6];
+				GPS_Driver = sr_mass[7];
+			}
+			else
+			{
+				
+				StreamWriter sw = new StreamWriter(AppPath + "\\Cfg.cfg");
+				cfg_path = AppPath + "\\Cfg.cfg";
+				sw.WriteLine(cfg_path);
+				this_speedcam = AppPath + "\\SpeedCam.txt";
+				sw.WriteLine(this_speedcam);
+				SC_Navitel = "\\Program Files\\Navitel\\SpeedCam.txt";
+				sw.WriteLine(SC_Navitel);
+				sw.WriteLine(5);
+				point.IndexOfType = 5;
+				sw.WriteLine(3);
+				point.IndexOfSpeed = 3;
+				sw.WriteLine(1);
+				point.IndexOfDir = 1;
+                sw.WriteLine(25);
+				region = "25";
+				sw.WriteLine("API");
+				GPS_Driver = "API";
+				sw.Close();
+			}
+		}
+
         private void menuItem1_Click(object sender, System.EventArgs e)
         {
             GpsSample.Form2 settings = new GpsSample.Form2(); 
            
             settings.ShowDialog();
+            load_config();
         }
 
         private void menuItem3_Click(object sender, System.EventArgs e)
