@@ -48,8 +48,8 @@ namespace GpsSample
             AppPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName.ToString());
             if (System.IO.File.Exists(AppPath + "\\Cfg.cfg"))
             {
-                // Reads with code page 1251, while the writer below uses StreamWriter's default
-                // encoding, so non-ASCII paths or region text may not read back the same.
+                // Read and written in code page 1251, so Cyrillic paths and region text read back
+                // the same.
                 StreamReader sr = new StreamReader(AppPath + "\\Cfg.cfg", System.Text.Encoding.GetEncoding(1251));
                 string data;
                 // The file must have at most 8 lines; a ninth line throws
@@ -127,12 +127,12 @@ namespace GpsSample
             // Overwrites Cfg.cfg in the same line order that Form2_Load reads: three paths, iT,
             // iS, iD, region, GPS_Driver. Changing the order here or in the reader alone shifts
             // every field.
-            StreamWriter sWriter = new StreamWriter(AppPath + "\\Cfg.cfg");
+            StreamWriter sWriter = new StreamWriter(AppPath + "\\Cfg.cfg", false, System.Text.Encoding.GetEncoding(1251));
             sWriter.WriteLine(cfg_path);
             sWriter.WriteLine(this_speedcam);
             sWriter.WriteLine(SC_Navitel);
             // iT, iS and iD are not editable on this form; they are written back as loaded. If
-            // Cfg.cfg did not exist at load, they are saved as 0 and AppPath is still null.
+            // Cfg.cfg did not exist at load, they are saved as 0.
             sWriter.WriteLine(iT.ToString());
             sWriter.WriteLine(iS.ToString());
             sWriter.WriteLine(iD.ToString());

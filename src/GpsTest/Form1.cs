@@ -67,7 +67,7 @@ namespace GpsTest
         private MenuItem menuItem1;
         private Button bDelete;
 		//NSC variables
-        protected string line;
+        protected string line = "";
 		protected int index;
 		protected string this_speedcam;
 		protected string cfg_path;
@@ -79,9 +79,10 @@ namespace GpsTest
 		private NavitelSpeedCamPoint point = new NavitelSpeedCamPoint();
 		private IList PA = new System.Collections.Generic.List<NavitelSpeedCamPoint>();
         protected double Rast;
-		protected int i1;
-		protected int i2; 
-		protected int i3;
+		// PA indexes of the three nearest rows; -1 while a row shows no point.
+		protected int i1 = -1;
+		protected int i2 = -1;
+		protected int i3 = -1;
 		protected int t_p;
 
         #endregion
@@ -987,7 +988,7 @@ namespace GpsTest
 		/// </summary>
 		private void save_config()
 		{
-			StreamWriter sw = new StreamWriter(AppPath + "\\Cfg.cfg");
+			StreamWriter sw = new StreamWriter(AppPath + "\\Cfg.cfg", false, Encoding.GetEncoding(1251));
 			sw.WriteLine(cfg_path);
 			sw.WriteLine(this_speedcam);
 			sw.WriteLine(SC_Navitel);
@@ -1034,7 +1035,7 @@ namespace GpsTest
 			else
 			{
 				
-				StreamWriter sw = new StreamWriter(AppPath + "\\Cfg.cfg");
+				StreamWriter sw = new StreamWriter(AppPath + "\\Cfg.cfg", false, Encoding.GetEncoding(1251));
 				cfg_path = AppPath + "\\Cfg.cfg";
 				sw.WriteLine(cfg_path);
 				this_speedcam = AppPath + "\\SpeedCam.txt";
@@ -1095,13 +1096,25 @@ namespace GpsTest
                     MessageBoxDefaultButton.Button1);
             }
 
-            // The navigator file is overwritten with its previous contents, a "\n", then the whole
-            // local file, all in code page 1251. If the navigator file was missing, it is created
-            // holding only the local points.
+            // The navigator file is overwritten with its previous contents, a "\n", then the local
+            // points it does not hold yet, all in code page 1251, so a second copy adds nothing
+            // twice. If the navigator file was missing, it is created holding only the local points.
+            string add = "";
+            string[] old = Navitel.Split('\r', '\n');
+            foreach (string l in line.Split('\r', '\n'))
+            {
+                if (l != "" && Array.IndexOf(old, l) < 0)
+                {
+                    add = add + l + "\n";
+                }
+            }
             StreamWriter swr = new StreamWriter(SC_Navitel, false, Encoding.GetEncoding(1251));
             swr.Write(Navitel);
-            swr.Write("\n");
-            swr.Write(line);
+            if (add != "")
+            {
+                swr.Write("\n");
+                swr.Write(add);
+            }
             swr.Close();
 
         }
@@ -1153,6 +1166,10 @@ namespace GpsTest
 			// t_p records which PA entry is being edited so Commit replaces and Delete removes that
 			// entry. The editor works on a copy of it that takes the current GPS fix, so Cancel
 			// leaves the stored entry as it was.
+			if (i1 < 0)
+			{
+				return;
+			}
 			t_p = i1;
 			point = new NavitelSpeedCamPoint(((NavitelSpeedCamPoint)PA[t_p]).PointToString);
 			point.Latitude = position.Latitude;
@@ -1216,10 +1233,12 @@ namespace GpsTest
 		private void bDelete_Click(object sender, System.EventArgs e)
 		{
 			// t_p is the PA index set when a row was opened, or -1 for a new point, which removes
-			// nothing; RemoveAt shifts every later point down by one.
+			// nothing; RemoveAt shifts every later point down by one, so no row opens a point
+			// until the next fix ranks them again.
 			if (t_p >= 0)
 			{
 				PA.RemoveAt(t_p);
+				i1 = i2 = i3 = -1;
 			}
 			save_points();
 		}

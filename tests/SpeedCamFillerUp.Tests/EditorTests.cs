@@ -28,6 +28,10 @@ namespace SpeedCamFillerUp.Tests
         {
             string b = "7,131,43.002,4,30,2,0";
             form = Program.Start("0,131,43.001,1,60,1,0\n" + b + "\n");
+            // Before a fix no row holds a point, so a click opens nothing.
+            Program.Click(form, "pan1");
+            Program.Click(form, "pan2");
+            Assert.False(Program.Get<Button>(form, "Commit").Visible);
             Program.Menu(form, 0);
             Program.SetFix(form, "43 131 30 10 7", "Количество точек: 2");
             Program.Click(form, "pbType1");
@@ -46,6 +50,14 @@ namespace SpeedCamFillerUp.Tests
             Program.Click(form, "pan1");
             Program.Click(form, "bDelete");
             Assert.Equal(new string[] { b }, Program.Lines(Program.SpeedCam));
+
+            // With the last point deleted, row 1 opens nothing.
+            Program.WaitFor(() => Program.Get<Label>(form, "l1").Text == "222 м.");
+            Program.Click(form, "pan1");
+            Program.Click(form, "bDelete");
+            Program.Click(form, "pan1");
+            Assert.False(Program.Get<Button>(form, "Commit").Visible);
+            Assert.Empty(Program.Lines(Program.SpeedCam));
         }
 
         [Fact]

@@ -14,7 +14,7 @@ namespace SpeedCamFillerUp.Tests
             Program.OnDialog(f =>
             {
                 Program.Get<TextBox>(f, "tbNavSCEditPath").Text = "Navitel SpeedCam: @@" + Navitel;
-                Program.Get<TextBox>(f, "tbRegion").Text = "77";
+                Program.Get<TextBox>(f, "tbRegion").Text = "Приморье";
                 Program.Click(f, "bSave");
             });
             Program.Menu(form, 2);
@@ -26,11 +26,11 @@ namespace SpeedCamFillerUp.Tests
             form = Program.Start(null);
             SetNavitel();
             Assert.Equal(Navitel, Program.Lines(Program.Cfg)[2]);
-            Assert.Equal("77", Program.Lines(Program.Cfg)[6]);
+            Assert.Equal("Приморье", Program.Lines(Program.Cfg)[6]);
             Program.Menu(form, 0);
             Program.Menu(form, 1);
             Assert.Equal(Navitel, Program.Lines(Program.Cfg)[2]);
-            Assert.Equal("77", Program.Lines(Program.Cfg)[6]);
+            Assert.Equal("Приморье", Program.Lines(Program.Cfg)[6]);
         }
 
         [Fact]
@@ -47,6 +47,9 @@ namespace SpeedCamFillerUp.Tests
             Assert.Equal("\n" + local, File.ReadAllText(Navitel));
 
             File.WriteAllBytes(Navitel, Program.Cp1251.GetBytes("Старые камеры"));
+            Program.Menu(form, 3);
+            Assert.Equal(Program.Cp1251.GetBytes("Старые камеры\n" + local), File.ReadAllBytes(Navitel));
+            // A second copy adds no point twice.
             Program.Menu(form, 3);
             Assert.Equal(Program.Cp1251.GetBytes("Старые камеры\n" + local), File.ReadAllBytes(Navitel));
         }
