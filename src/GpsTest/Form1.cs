@@ -79,7 +79,7 @@ namespace GpsTest
 		private NavitelSpeedCamPoint point = new NavitelSpeedCamPoint();
 		private IList PA = new System.Collections.Generic.List<NavitelSpeedCamPoint>();
         protected double Rast;
-		// PA indexes of the three nearest rows; -1 while a row shows no point.
+		// PA indexes of the three nearest rows; -1 while a row has no point to open.
 		protected int i1 = -1;
 		protected int i2 = -1;
 		protected int i3 = -1;
