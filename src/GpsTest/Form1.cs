@@ -22,7 +22,7 @@ namespace GpsTest
         private MenuItem exitMenuItem;
         private MainMenu mainMenu1;
         private Label status;
-        private MenuItem menuItem2;
+        private MenuItem mainMenuItem;
         private MenuItem startGpsMenuItem;
         private MenuItem stopGpsMenuItem;
         private EventHandler updateDataHandler;
@@ -31,7 +31,7 @@ namespace GpsTest
         private Gps gps = new Gps();
         private GpsDeviceState device;
         private GpsPosition position;
-        private Button button1;
+        private Button bNewPoint;
         private ImageList ilType;
         private ImageList ilSpeed;
         private ImageList ilDir;
@@ -39,9 +39,9 @@ namespace GpsTest
         private Button Commit;
         private PictureBox pbDir;
         private PictureBox pbSpeed;
-        private Button nH;
+        private Button nDir;
         private Button nSpeed;
-        private Button pH;
+        private Button pDir;
         private Button pSpeed;
         private Button nType;
         private Button pType;
@@ -63,8 +63,8 @@ namespace GpsTest
         private Label l1;
         private PictureBox pbType1;
         private PictureBox pbType;
-        private MenuItem menuItem3;
-        private MenuItem menuItem1;
+        private MenuItem copyToNavitelMenuItem;
+        private MenuItem optionsMenuItem;
         private Button bDelete;
 		//NSC variables
         protected string line = "";
@@ -112,13 +112,13 @@ namespace GpsTest
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
             this.mainMenu1 = new System.Windows.Forms.MainMenu();
             this.exitMenuItem = new System.Windows.Forms.MenuItem();
-            this.menuItem2 = new System.Windows.Forms.MenuItem();
+            this.mainMenuItem = new System.Windows.Forms.MenuItem();
             this.startGpsMenuItem = new System.Windows.Forms.MenuItem();
             this.stopGpsMenuItem = new System.Windows.Forms.MenuItem();
-            this.menuItem1 = new System.Windows.Forms.MenuItem();
-            this.menuItem3 = new System.Windows.Forms.MenuItem();
+            this.optionsMenuItem = new System.Windows.Forms.MenuItem();
+            this.copyToNavitelMenuItem = new System.Windows.Forms.MenuItem();
             this.status = new System.Windows.Forms.Label();
-            this.button1 = new System.Windows.Forms.Button();
+            this.bNewPoint = new System.Windows.Forms.Button();
             this.ilType = new System.Windows.Forms.ImageList();
             this.ilSpeed = new System.Windows.Forms.ImageList();
             this.ilDir = new System.Windows.Forms.ImageList();
@@ -126,9 +126,9 @@ namespace GpsTest
             this.Commit = new System.Windows.Forms.Button();
             this.pbDir = new System.Windows.Forms.PictureBox();
             this.pbSpeed = new System.Windows.Forms.PictureBox();
-            this.nH = new System.Windows.Forms.Button();
+            this.nDir = new System.Windows.Forms.Button();
             this.nSpeed = new System.Windows.Forms.Button();
-            this.pH = new System.Windows.Forms.Button();
+            this.pDir = new System.Windows.Forms.Button();
             this.pSpeed = new System.Windows.Forms.Button();
             this.nType = new System.Windows.Forms.Button();
             this.pType = new System.Windows.Forms.Button();
@@ -159,20 +159,20 @@ namespace GpsTest
             // mainMenu1
             // 
             this.mainMenu1.MenuItems.Add(this.exitMenuItem);
-            this.mainMenu1.MenuItems.Add(this.menuItem2);
+            this.mainMenu1.MenuItems.Add(this.mainMenuItem);
             // 
             // exitMenuItem
             // 
             this.exitMenuItem.Text = "Exit";
             this.exitMenuItem.Click += new System.EventHandler(this.exitMenuItem_Click);
             // 
-            // menuItem2
+            // mainMenuItem
             // 
-            this.menuItem2.MenuItems.Add(this.startGpsMenuItem);
-            this.menuItem2.MenuItems.Add(this.stopGpsMenuItem);
-            this.menuItem2.MenuItems.Add(this.menuItem1);
-            this.menuItem2.MenuItems.Add(this.menuItem3);
-            this.menuItem2.Text = "Main";
+            this.mainMenuItem.MenuItems.Add(this.startGpsMenuItem);
+            this.mainMenuItem.MenuItems.Add(this.stopGpsMenuItem);
+            this.mainMenuItem.MenuItems.Add(this.optionsMenuItem);
+            this.mainMenuItem.MenuItems.Add(this.copyToNavitelMenuItem);
+            this.mainMenuItem.Text = "Main";
             // 
             // startGpsMenuItem
             // 
@@ -185,15 +185,15 @@ namespace GpsTest
             this.stopGpsMenuItem.Text = "Stop GPS";
             this.stopGpsMenuItem.Click += new System.EventHandler(this.stopGpsMenuItem_Click);
             // 
-            // menuItem1
+            // optionsMenuItem
             // 
-            this.menuItem1.Text = "Options";
-            this.menuItem1.Click += new System.EventHandler(this.menuItem1_Click);
+            this.optionsMenuItem.Text = "Options";
+            this.optionsMenuItem.Click += new System.EventHandler(this.optionsMenuItem_Click);
             // 
-            // menuItem3
+            // copyToNavitelMenuItem
             // 
-            this.menuItem3.Text = "Copy to Navitel";
-            this.menuItem3.Click += new System.EventHandler(this.menuItem3_Click);
+            this.copyToNavitelMenuItem.Text = "Copy to Navitel";
+            this.copyToNavitelMenuItem.Click += new System.EventHandler(this.copyToNavitelMenuItem_Click);
             // 
             // status
             // 
@@ -203,15 +203,15 @@ namespace GpsTest
             this.status.Size = new System.Drawing.Size(237, 140);
             this.status.Text = "label1";
             // 
-            // button1
+            // bNewPoint
             // 
-            this.button1.Enabled = false;
-            this.button1.Location = new System.Drawing.Point(67, 217);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(100, 50);
-            this.button1.TabIndex = 1;
-            this.button1.Text = "New_point";
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.bNewPoint.Enabled = false;
+            this.bNewPoint.Location = new System.Drawing.Point(67, 217);
+            this.bNewPoint.Name = "bNewPoint";
+            this.bNewPoint.Size = new System.Drawing.Size(100, 50);
+            this.bNewPoint.TabIndex = 1;
+            this.bNewPoint.Text = "New_point";
+            this.bNewPoint.Click += new System.EventHandler(this.bNewPoint_Click);
             // 
             // ilType
             // 
@@ -285,14 +285,14 @@ namespace GpsTest
             this.pbSpeed.Size = new System.Drawing.Size(46, 40);
             this.pbSpeed.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
             // 
-            // nH
+            // nDir
             // 
-            this.nH.Location = new System.Drawing.Point(191, 148);
-            this.nH.Name = "nH";
-            this.nH.Size = new System.Drawing.Size(45, 45);
-            this.nH.TabIndex = 21;
-            this.nH.Text = ">>";
-            this.nH.Click += new System.EventHandler(this.nH_Click);
+            this.nDir.Location = new System.Drawing.Point(191, 148);
+            this.nDir.Name = "nDir";
+            this.nDir.Size = new System.Drawing.Size(45, 45);
+            this.nDir.TabIndex = 21;
+            this.nDir.Text = ">>";
+            this.nDir.Click += new System.EventHandler(this.nDir_Click);
             // 
             // nSpeed
             // 
@@ -303,14 +303,14 @@ namespace GpsTest
             this.nSpeed.Text = ">>";
             this.nSpeed.Click += new System.EventHandler(this.nSpeed_Click);
             // 
-            // pH
+            // pDir
             // 
-            this.pH.Location = new System.Drawing.Point(4, 148);
-            this.pH.Name = "pH";
-            this.pH.Size = new System.Drawing.Size(45, 45);
-            this.pH.TabIndex = 19;
-            this.pH.Text = "<<";
-            this.pH.Click += new System.EventHandler(this.pH_Click);
+            this.pDir.Location = new System.Drawing.Point(4, 148);
+            this.pDir.Name = "pDir";
+            this.pDir.Size = new System.Drawing.Size(45, 45);
+            this.pDir.TabIndex = 19;
+            this.pDir.Text = "<<";
+            this.pDir.Click += new System.EventHandler(this.pDir_Click);
             // 
             // pSpeed
             // 
@@ -462,7 +462,7 @@ namespace GpsTest
             this.pan3.Location = new System.Drawing.Point(0, 174);
             this.pan3.Name = "pan3";
             this.pan3.Size = new System.Drawing.Size(240, 40);
-            this.pan3.Click += new System.EventHandler(this.panel1_Click);
+            this.pan3.Click += new System.EventHandler(this.pan3_Click);
             // 
             // pbDir3
             // 
@@ -520,13 +520,13 @@ namespace GpsTest
             this.Controls.Add(this.Commit);
             this.Controls.Add(this.pbDir);
             this.Controls.Add(this.pbSpeed);
-            this.Controls.Add(this.nH);
+            this.Controls.Add(this.nDir);
             this.Controls.Add(this.nSpeed);
-            this.Controls.Add(this.pH);
+            this.Controls.Add(this.pDir);
             this.Controls.Add(this.pSpeed);
             this.Controls.Add(this.nType);
             this.Controls.Add(this.pType);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.bNewPoint);
             this.Controls.Add(this.status);
             this.Menu = this.mainMenu1;
             this.Name = "Form1";
@@ -653,7 +653,7 @@ namespace GpsTest
                 //Check if we have position data
                 if (position != null)
                 {
-                    button1.Enabled = true;
+                    bNewPoint.Enabled = true;
 
                     if (position.TimeValid)
                     {
@@ -861,7 +861,7 @@ namespace GpsTest
 		/// Starts a new point at the current fix. Type, speed and direction keep the last values
 		/// used, so repeated cameras of one kind need no changes.
 		/// </summary>
-		private void button1_Click(object sender, System.EventArgs e)
+		private void bNewPoint_Click(object sender, System.EventArgs e)
 		{
 			NavitelSpeedCamPoint last = point;
 			point = new NavitelSpeedCamPoint();
@@ -909,14 +909,14 @@ namespace GpsTest
 			pbSpeed.Image = ilSpeed.Images[point.IndexOfSpeed];
         }
 
-		private void pH_Click(object sender, System.EventArgs e)
+		private void pDir_Click(object sender, System.EventArgs e)
 		{
 			point.IndexOfDir = point.IndexOfDir - 1;
 			pbDir.Image = ilDir.Images[point.IndexOfDir];
 			lDir.Text = point.NameOfDir;
 		}
 
-		private void nH_Click(object sender, System.EventArgs e)
+		private void nDir_Click(object sender, System.EventArgs e)
 		{
 			point.IndexOfDir = point.IndexOfDir + 1;
 			pbDir.Image = ilDir.Images[point.IndexOfDir];
@@ -963,10 +963,10 @@ namespace GpsTest
 			pbType.Visible = !show_first;
 			pbSpeed.Visible = !show_first;
 			pbDir.Visible = !show_first;
-			pH.Visible = !show_first;
+			pDir.Visible = !show_first;
 			pSpeed.Visible = !show_first;
 			pType.Visible = !show_first;
-			nH.Visible = !show_first;
+			nDir.Visible = !show_first;
             nSpeed.Visible = !show_first;
 			nType.Visible = !show_first;
 			Commit.Visible = !show_first;
@@ -975,7 +975,7 @@ namespace GpsTest
 			lType.Visible = !show_first;
 			bDelete.Visible = !show_first;
 			
-			button1.Visible = show_first;
+			bNewPoint.Visible = show_first;
 			pan1.Visible = show_first;
 			pan2.Visible = show_first;
 			pan3.Visible = show_first;
@@ -1056,7 +1056,7 @@ namespace GpsTest
 			}
 		}
 
-        private void menuItem1_Click(object sender, System.EventArgs e)
+        private void optionsMenuItem_Click(object sender, System.EventArgs e)
         {
             GpsSample.Form2 settings = new GpsSample.Form2(); 
            
@@ -1064,7 +1064,7 @@ namespace GpsTest
             load_config();
         }
 
-        private void menuItem3_Click(object sender, System.EventArgs e)
+        private void copyToNavitelMenuItem_Click(object sender, System.EventArgs e)
         {
             string Navitel="";
             if (System.IO.File.Exists(SC_Navitel))
@@ -1141,7 +1141,7 @@ namespace GpsTest
 
 		}
 		// point3
-		private void panel1_Click(object sender, System.EventArgs e)
+		private void pan3_Click(object sender, System.EventArgs e)
 		{
 			if (i3 < 0)
 			{
@@ -1217,17 +1217,17 @@ namespace GpsTest
 		//point3
 		private void pbType3_Click(object sender, System.EventArgs e)
 		{
-			panel1_Click(sender, e);
+			pan3_Click(sender, e);
 		}
 
 		private void pbSpeed3_Click(object sender, System.EventArgs e)
 		{
-			panel1_Click(sender, e);
+			pan3_Click(sender, e);
 		}
 
 		private void pbDir3_Click(object sender, System.EventArgs e)
 		{
-			panel1_Click(sender, e);
+			pan3_Click(sender, e);
 		}
 
 		private void bDelete_Click(object sender, System.EventArgs e)

@@ -13,12 +13,12 @@ namespace SpeedCamFillerUp.Tests
             form = Program.Start(null);
             Program.Menu(form, 0);
             Program.SetFix(form, "43.5 131.5 30 10 7", "Азимут: 30º");
-            Program.Click(form, "button1");
+            Program.Click(form, "bNewPoint");
             Program.Click(form, "nType");
             Assert.Equal("Лежачий полицейский", Program.Get<Label>(form, "lType").Text);
             Program.Click(form, "Commit");
             Program.SetFix(form, "43.6 131.6 250 10 7", "Азимут: 250º");
-            Program.Click(form, "button1");
+            Program.Click(form, "bNewPoint");
             Program.Click(form, "Commit");
             Assert.Equal(new string[] { "0,131.5,43.5,102,40,1,210", "0,131.6,43.6,102,40,1,70" }, Program.Lines(Program.SpeedCam));
         }
@@ -43,7 +43,7 @@ namespace SpeedCamFillerUp.Tests
             Program.Click(form, "pan2");
             Program.Click(form, "nType");
             Program.Click(form, "Cansel");
-            Program.Click(form, "button1");
+            Program.Click(form, "bNewPoint");
             Program.Click(form, "bDelete");
             Assert.Equal(new string[] { "0,131,43,2,60,1,210", b }, Program.Lines(Program.SpeedCam));
 

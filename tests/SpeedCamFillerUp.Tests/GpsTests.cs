@@ -39,10 +39,10 @@ namespace SpeedCamFillerUp.Tests
             form = Program.Start(null);
             Program.Menu(form, 0);
             Program.SetFix(form, "43 131 30 10 7", "Количество точек: 0");
-            Program.Click(form, "button1");
+            Program.Click(form, "bNewPoint");
             Program.Click(form, "nType");
             Program.Click(form, "nSpeed");
-            Program.Click(form, "pH");
+            Program.Click(form, "pDir");
             Program.Click(form, "Cansel");
             Program.Menu(form, 1);
             string[] cfg = Program.Lines(Program.Cfg);

@@ -18,7 +18,7 @@ namespace SpeedCamFillerUp.Tests
             Program.Menu(form, 0);
             Program.SetFix(form, "43.5 131.5 30 10 7", "Количество точек: 2");
             // Exit closes the GPS and saves the config, as points were loaded.
-            Program.Click(form, "button1");
+            Program.Click(form, "bNewPoint");
             Program.Click(form, "nType");
             Program.Click(form, "Cansel");
             form.Menu.MenuItems[0].PerformClick();
