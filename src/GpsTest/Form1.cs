@@ -68,7 +68,7 @@ namespace GpsTest
         private Button bDelete;
 		//NSC variables
         protected string line = "";
-		protected int index;
+		protected int loaded_points;
 		protected string this_speedcam;
 		protected string cfg_path;
 		protected string SC_Navitel;
@@ -555,9 +555,8 @@ namespace GpsTest
             {
                 gps.Close();
             }
-			// index is the point count loaded at startup, so the config is saved on exit only when
-			// the file held points at launch.
-			if (index > 0)
+			// The config is saved on exit only when the camera file held points at launch.
+			if (loaded_points > 0)
 			{
 				save_config();
 			}
@@ -610,7 +609,7 @@ namespace GpsTest
 			}
 			// Records how many points were loaded; exitMenuItem_Click tests this value, not the
 			// current count.
-			index = PA.Count;
+			loaded_points = PA.Count;
         }
 
         /// <summary>
