@@ -21,15 +21,13 @@ namespace GPSDuplicatePointRemover
 
         public NavitelSpeedCamPoint(string Ini)
         {
-            string[] data = new string[7];
-            string s = ",";
-            char[] c = s.ToCharArray();
+            string[] data;
             int i;
             string index;
 
             // Expects at least seven comma-separated fields: number, longitude, latitude, type,
             // speed, direction, heading; fewer throws IndexOutOfRange.
-            data = Ini.Split(c);
+            data = Ini.Split(',');
             index = data[0];
             // ToUInt32 rejects negative numbers and values above uint range even though mNum is a
             // long.
@@ -139,7 +137,7 @@ namespace GPSDuplicatePointRemover
             // last cached index unchanged.
             get { if (mType == "1") { iType = 0; return iType; }; if (mType == "2") { iType = 1; return iType; }; if (mType == "3") { iType = 2; return iType; }; if (mType == "4") { iType = 3; return iType; }; if (mType == "5") { iType = 4; return iType; }; if (mType == "101") { iType = 5; return iType; }; if (mType == "102") { iType = 6; return iType; }; if (mType == "103") { iType = 7; return iType; }; if (mType == "104") { iType = 8; return iType; }; if (mType == "105") { iType = 9; return iType; }; if (mType == "106") { iType = 10; return iType; }; return iType; }
             // Positions outside 0-10 store the index but leave mType as it was.
-            set { iType = value; if (value == 0) { mType = "1"; }; if (value == 1) { mType = "2"; }; if (value == 2) { mType = "3"; }; if (value == 3) { mType = "4"; }; if (value == 4) { mType = "5"; }; if (value == 5) { mType = "101"; }; if (value == 0) { mType = "1"; }; if (value == 6) { mType = "102"; }; if (value == 7) { mType = "103"; }; if (value == 8) { mType = "104"; }; if (value == 9) { mType = "105"; }; if (value == 10) { mType = "106"; } }
+            set { iType = value; if (value == 0) { mType = "1"; }; if (value == 1) { mType = "2"; }; if (value == 2) { mType = "3"; }; if (value == 3) { mType = "4"; }; if (value == 4) { mType = "5"; }; if (value == 5) { mType = "101"; }; if (value == 6) { mType = "102"; }; if (value == 7) { mType = "103"; }; if (value == 8) { mType = "104"; }; if (value == 9) { mType = "105"; }; if (value == 10) { mType = "106"; } }
         }
 
         public string NameOfType

@@ -45,7 +45,7 @@ namespace GpsSample
 
         private void Form2_Load(object sender, System.EventArgs e)
         {
-            AppPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName.ToString());
+            AppPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName);
             if (System.IO.File.Exists(AppPath + "\\Cfg.cfg"))
             {
                 // Read and written in code page 1251, so Cyrillic paths and region text read back

@@ -581,7 +581,7 @@ namespace GpsTest
 			show_controls(true);
 			//Get AppPath
 			
-			AppPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName.ToString());
+			AppPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName);
 			load_config();
 
 			// Creates an empty camera file so later reads and the navigator copy find it.
@@ -737,19 +737,15 @@ namespace GpsTest
 						double Rmin = 0;
 						double R2 = double.MaxValue;
 						double R3 = double.MaxValue;
-						NavitelSpeedCamPoint point4 = new NavitelSpeedCamPoint();
-						point4.Latitude = position.Latitude;
-						point4.Longtitude = position.Longitude;
-						NavitelSpeedCamPoint point5 = new NavitelSpeedCamPoint();
-						point5 = (NavitelSpeedCamPoint)PA[0];
-						Rmin = point4.DistanceInMetres(point5);
+						NavitelSpeedCamPoint here = new NavitelSpeedCamPoint();
+						here.Latitude = position.Latitude;
+						here.Longtitude = position.Longitude;
+						Rmin = here.DistanceInMetres((NavitelSpeedCamPoint)PA[0]);
 						// A point closer than a row takes that row, and the rows below it move
 						// down by one. The loop starts at 1 because PA[0] already seeded Rmin.
 						for(int i = 1; i <= PA.Count - 1; i++)
 						{
-							NavitelSpeedCamPoint point6 = new NavitelSpeedCamPoint();
-							point6 = (NavitelSpeedCamPoint)PA[i];
-							Rast = point6.DistanceInMetres(point4);
+							Rast = ((NavitelSpeedCamPoint)PA[i]).DistanceInMetres(here);
 							if (Rmin > Rast)
 							{
 								i3 = i2;
@@ -773,20 +769,20 @@ namespace GpsTest
 							}
 						}
 
-						NavitelSpeedCamPoint point7 = (NavitelSpeedCamPoint)PA[i1];
-						pbType1.Image = ilType.Images[point7.IndexOfType];
-						pbSpeed1.Image = ilSpeed.Images[point7.IndexOfSpeed];
-						pbDir1.Image = ilDir.Images[point7.IndexOfDir];
+						NavitelSpeedCamPoint nearest1 = (NavitelSpeedCamPoint)PA[i1];
+						pbType1.Image = ilType.Images[nearest1.IndexOfType];
+						pbSpeed1.Image = ilSpeed.Images[nearest1.IndexOfSpeed];
+						pbDir1.Image = ilDir.Images[nearest1.IndexOfDir];
 						// Distances are shown in whole metres, truncated: 152.87 shows "152 м.".
 						Rmin = (int)Rmin;
 						l1.Text = Rmin.ToString() + " м.";
 
 						if (i2 >= 0)
 						{
-							NavitelSpeedCamPoint point8 = (NavitelSpeedCamPoint)PA[i2];
-							pbType2.Image = ilType.Images[point8.IndexOfType];
-							pbSpeed2.Image = ilSpeed.Images[point8.IndexOfSpeed];
-							pbDir2.Image = ilDir.Images[point8.IndexOfDir];
+							NavitelSpeedCamPoint nearest2 = (NavitelSpeedCamPoint)PA[i2];
+							pbType2.Image = ilType.Images[nearest2.IndexOfType];
+							pbSpeed2.Image = ilSpeed.Images[nearest2.IndexOfSpeed];
+							pbDir2.Image = ilDir.Images[nearest2.IndexOfDir];
 							R2 = (int)R2;
 							l2.Text = R2.ToString() + " м.";
 						}
@@ -798,10 +794,10 @@ namespace GpsTest
 
 						if (i3 >= 0)
 						{
-							NavitelSpeedCamPoint point9 = (NavitelSpeedCamPoint)PA[i3];
-							pbType3.Image = ilType.Images[point9.IndexOfType];
-							pbSpeed3.Image = ilSpeed.Images[point9.IndexOfSpeed];
-							pbDir3.Image = ilDir.Images[point9.IndexOfDir];
+							NavitelSpeedCamPoint nearest3 = (NavitelSpeedCamPoint)PA[i3];
+							pbType3.Image = ilType.Images[nearest3.IndexOfType];
+							pbSpeed3.Image = ilSpeed.Images[nearest3.IndexOfSpeed];
+							pbDir3.Image = ilDir.Images[nearest3.IndexOfDir];
 							R3 = (int)R3;
 							l3.Text = R3.ToString() + " м.";
 						}
@@ -1252,9 +1248,7 @@ namespace GpsTest
 			StreamWriter sw = new StreamWriter(this_speedcam);
 			for (int i = 0; i <= PA.Count - 1; i++)
 			{
-				NavitelSpeedCamPoint point3 = new NavitelSpeedCamPoint();
-				point3 = (NavitelSpeedCamPoint)PA[i];
-				sw.Write(point3.PointToString);
+				sw.Write(((NavitelSpeedCamPoint)PA[i]).PointToString);
 				sw.Write("\n");
 			}
 			sw.Close();
