@@ -105,25 +105,25 @@ namespace GpsSample
                 GPS_Driver = "COM," + tbCom.Text;
             }
             region = tbRegion.Text;
-            string str2 = tbCFGEditPath.Text;
-            int i2 = str2.IndexOf("@");
+            string path = tbCFGEditPath.Text;
+            int at = path.IndexOf("@");
             // Drops everything up to and including the character after the first '@', so the "@@"
             // marker must stay in the box. Example: "CFG: @@\Storage\a.cfg" has the first '@' at
             // 5, and the path starts at 7. With no '@', IndexOf gives -1 and the first character
             // is cut instead.
-            str2 = str2.Substring(i2 + 2, str2.Length - (i2 + 2));
-            cfg_path = str2;
+            path = path.Substring(at + 2, path.Length - (at + 2));
+            cfg_path = path;
 
 
-            str2 = tbSCEditPath.Text;
-             i2 = str2.IndexOf("@");
-            str2 = str2.Substring(i2 + 2, str2.Length - (i2 + 2));
-            this_speedcam = str2;
+            path = tbSCEditPath.Text;
+             at = path.IndexOf("@");
+            path = path.Substring(at + 2, path.Length - (at + 2));
+            this_speedcam = path;
 
-            str2 = tbNavSCEditPath.Text;
-            i2 = str2.IndexOf("@");
-            str2 = str2.Substring(i2 + 2, str2.Length - (i2 + 2));
-            SC_Navitel = str2;
+            path = tbNavSCEditPath.Text;
+            at = path.IndexOf("@");
+            path = path.Substring(at + 2, path.Length - (at + 2));
+            SC_Navitel = path;
             // Overwrites Cfg.cfg in the same line order that Form2_Load reads: three paths, iT,
             // iS, iD, region, GPS_Driver. Changing the order here or in the reader alone shifts
             // every field.
